@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityStandardAssets.Cameras;
 public class LoadingScreen : MonoBehaviour
 {
     public Image loadingImage;
