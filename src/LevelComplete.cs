@@ -38,8 +38,12 @@ public class LevelComplete : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The check runs only while enemeydead is set, and nothing here clears the flag.
-        if (enemeydead) LevelComplete_check();
+        // The check runs once for each kill that sets enemeydead, and the flag is cleared here.
+        if (enemeydead)
+        {
+            enemeydead = false;
+            LevelComplete_check();
+        }
 
 
 

@@ -48,10 +48,10 @@ public class LevelFailManager : MonoBehaviour
             FadeEffects();
             Invoke("LfTrue", 0.8f);
         }
-        // On level 5, having no object tagged CompanionAI fails the level; this is checked every
-        // frame.
+        // On level 5, having no object tagged CompanionAI fails the level, once: Level5 is cleared.
         if(Level5 && GameObject.FindGameObjectWithTag("CompanionAI")==null)
         {
+            Level5 = false;
             FadeEffects();
             Invoke("LfTrue", 0.8f);
         }

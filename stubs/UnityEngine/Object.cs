@@ -39,7 +39,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        bool activeSelf = true;
+        public bool activeSelf { get; private set; } = true;
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; }
