@@ -100,7 +100,8 @@ public class MainMenu : MonoBehaviour
     }
     public void RateUsLink()
     {
-        string original_url = "https://play.google.com/store/apps/details?id=com.CALLATRO.big.hero.wrestling.fight&hl=en";
+        // Opens this game's store page, built from Packge_name.
+        string original_url = "https://play.google.com/store/apps/details?id=" + Packge_name + "&hl=en";
         Application.OpenURL(original_url);
     }
 
