@@ -50,6 +50,18 @@ public class LevelTests : SceneTest
         return enemy;
     }
 
+    /// <summary>The panel shows 0.8 s on, the player stops and every sound is muted but the panel's and ButtonSound's.</summary>
+    void ShownAfterTheFade(GameObject panel, AudioSource sound)
+    {
+        Engine.Run(0.6f);
+        Assert.False(panel.activeSelf);
+        Engine.Run(0.3f);
+        Assert.True(panel.activeSelf);
+        Assert.Equal(0, vThirdPersonMotor.timeScale);
+        Assert.False(other.enabled);
+        Assert.True(buttonSound.enabled && sound.enabled && sound.isPlaying);
+    }
+
     [Fact]
     public void AnEnemyWithoutItsControllerIsDestroyedAndCounted()
     {
@@ -105,13 +117,7 @@ public class LevelTests : SceneTest
         Assert.Equal(next, PlayerPrefs.GetInt("LevelComplete"));
         Assert.Equal(rateUs, complete.RateusPanel.activeSelf);
         Assert.True(iTween.cameraFade.alpha > 0);
-        Engine.Run(0.6f);
-        Assert.False(complete.levelCompleteDialog.activeSelf);
-        Engine.Run(0.3f);
-        Assert.True(complete.levelCompleteDialog.activeSelf);
-        Assert.Equal(0, vThirdPersonMotor.timeScale);
-        Assert.False(other.enabled);
-        Assert.True(buttonSound.enabled && complete.LevelCompleteSound.enabled);
+        ShownAfterTheFade(complete.levelCompleteDialog, complete.LevelCompleteSound);
         Engine.Run(1);
         Assert.Equal(1, complete.LevelCompleteSound.timesPlayed);
     }
@@ -141,13 +147,7 @@ public class LevelTests : SceneTest
         vThirdPersonMotor.timeScale = 1;
         Engine.Frame(0.1f);
         Assert.False(LevelFailManager.playerdead);
-        Engine.Run(0.6f);
-        Assert.False(fail.LFPanel.activeSelf);
-        Engine.Run(0.3f);
-        Assert.True(fail.LFPanel.activeSelf);
-        Assert.Equal(0, vThirdPersonMotor.timeScale);
-        Assert.False(other.enabled);
-        Assert.True(buttonSound.enabled && fail.LevelFailSound.isPlaying);
+        ShownAfterTheFade(fail.LFPanel, fail.LevelFailSound);
     }
 
     [Fact]
