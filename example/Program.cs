@@ -32,13 +32,12 @@ static class Program
         menu.LoadingPanel = Inactive("LoadingPanel");
         menu.btns = Enumerable.Range(1, 10).Select(level => Add<Button>("Level " + level)).ToArray();
         var unlock = Add<LevelUnlock>("LevelUnlock");
+        foreach (var button in menu.btns) button.gameObject.AddComponent<Image>();
         foreach (var button in menu.btns.Skip(1))
         {
-            button.gameObject.AddComponent<Image>();
             button.transform.parent = unlock.transform;
             Inactive("Lock").transform.parent = button.transform;
         }
-        menu.btns[0].gameObject.AddComponent<Image>();
         Add<AudioSource>("ButtonSound");
         Engine.Run(0.3f);
         Console.WriteLine("Unlocked level: " + PlayerPrefs.GetInt("LevelComplete"));
