@@ -68,14 +68,15 @@ public class LevelComplete : MonoBehaviour
     void LevelComplete_check()
     {
         // Kill targets per level are 1, 3, 4, 6, 5, 5, 6, 9, 5, 8. "LevelComplete" holds the
-        // highest unlocked level, and level 10 leaves it at 10.
+        // highest unlocked level, so replaying an earlier level never lowers it, and level 10 leaves
+        // it at 10.
         switch (currentlevel)
         {
             case 1:
                 if (Enemeycount == 1)
                 {
                     FadeEffects();
-                    PlayerPrefs.SetInt("LevelComplete", 2);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(2, totalevelsPlayed));
                     Invoke("SetLFPanelTrue", 0.8f);
                     
                 }
@@ -86,7 +87,7 @@ public class LevelComplete : MonoBehaviour
                 {
                     FadeEffects();
                    
-                    PlayerPrefs.SetInt("LevelComplete", 3);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(3, totalevelsPlayed));
                     Invoke("SetLFPanelTrue", 0.8f);
                 }
                 break;
@@ -94,7 +95,7 @@ public class LevelComplete : MonoBehaviour
                 if (Enemeycount == 4)
                 {
                     FadeEffects();
-                    PlayerPrefs.SetInt("LevelComplete", 4);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(4, totalevelsPlayed));
                     RateusPanel.SetActive(true);
                     Invoke("SetLFPanelTrue", 0.8f);
                 }
@@ -104,7 +105,7 @@ public class LevelComplete : MonoBehaviour
                 if (Enemeycount == 6)
                 {
                     FadeEffects();
-                    PlayerPrefs.SetInt("LevelComplete", 5);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(5, totalevelsPlayed));
                     Invoke("SetLFPanelTrue", 0.8f);
                     
                 }
@@ -114,7 +115,7 @@ public class LevelComplete : MonoBehaviour
                 {
                     FadeEffects();
                     Invoke("SetLFPanelTrue", 0.8f);
-                    PlayerPrefs.SetInt("LevelComplete", 6);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(6, totalevelsPlayed));
                 }
                 break;
             case 6:
@@ -122,7 +123,7 @@ public class LevelComplete : MonoBehaviour
                 {
                     FadeEffects();
                     Invoke("SetLFPanelTrue", 0.8f);
-                    PlayerPrefs.SetInt("LevelComplete", 7);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(7, totalevelsPlayed));
                     RateusPanel.SetActive(true);
                 }
                 break;
@@ -131,7 +132,7 @@ public class LevelComplete : MonoBehaviour
                 {
                     FadeEffects();
                     Invoke("SetLFPanelTrue", 0.8f);
-                    PlayerPrefs.SetInt("LevelComplete", 8);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(8, totalevelsPlayed));
                 }
                     break;
             case 8:
@@ -139,7 +140,7 @@ public class LevelComplete : MonoBehaviour
                 {
                     FadeEffects();
                     Invoke("SetLFPanelTrue", 0.8f);
-                    PlayerPrefs.SetInt("LevelComplete", 9);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(9, totalevelsPlayed));
                     RateusPanel.SetActive(true);
                 }
                     break;
@@ -148,7 +149,7 @@ public class LevelComplete : MonoBehaviour
                 {
                     FadeEffects();
                     Invoke("SetLFPanelTrue", 0.8f);
-                    PlayerPrefs.SetInt("LevelComplete", 10);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(10, totalevelsPlayed));
                 }
                 break;
             case 10:
@@ -157,7 +158,7 @@ public class LevelComplete : MonoBehaviour
                     FadeEffects();
                     RateusPanel.SetActive(true);
                     Invoke("SetLFPanelTrue", 0.8f);
-                    PlayerPrefs.SetInt("LevelComplete", 10);
+                    PlayerPrefs.SetInt("LevelComplete", Mathf.Max(10, totalevelsPlayed));
                 }
                 break;
         }

@@ -51,9 +51,9 @@ public class MainMenu : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true on every frame the back key is held, and each frame requests the exit
-        // interstitial.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only in the frame the back key is pressed, so each press requests the
+        // exit interstitial once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             ConsoliAds.Instance.ShowInterstitial(1);
             ConsoliAds.Instance.LogScreen("Exit");

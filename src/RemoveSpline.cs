@@ -24,13 +24,15 @@ public class RemoveSpline : MonoBehaviour
         }
     }
     /// <summary>
-    /// Has no Collider parameter, so any collider leaving resumes the spline, not only the player.
+    /// Resumes the spline when the player leaves the trigger.
     /// </summary>
-    private void OnTriggerExit()
+    private void OnTriggerExit(Collider other)
     {
-        trigerOnce = true;
-        Debug.Log("reume spli");
-        
-          GetComponent<SWS.splineMove>().Resume();
+        if(other.tag =="Player")
+        {
+            trigerOnce = true;
+            Debug.Log("reume spli");
+            GetComponent<SWS.splineMove>().Resume();
+        }
     }
 }

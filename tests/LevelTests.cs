@@ -123,6 +123,15 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
+    public void ReplayingAnEarlierLevelKeepsTheLaterLevelsUnlocked()
+    {
+        PlayerPrefs.SetInt("LevelComplete", 7);
+        Complete(2);
+        Kill(3);
+        Assert.Equal(7, PlayerPrefs.GetInt("LevelComplete"));
+    }
+
+    [Fact]
     public void TheRateUsPanelStaysClosedAndLinksToThisGame()
     {
         var complete = Complete(3);

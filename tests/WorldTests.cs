@@ -246,7 +246,7 @@ public class WorldTests : SceneTest
     }
 
     [Fact]
-    public void RemoveSplinePausesForThePlayerOnceUntilAColliderLeaves()
+    public void RemoveSplinePausesForThePlayerOnceUntilThePlayerLeaves()
     {
         var spline = Spline(new Vector3(0, 0, 100));
         var remove = spline.gameObject.AddComponent<RemoveSpline>();
@@ -256,10 +256,10 @@ public class WorldTests : SceneTest
         spline.Resume();
         remove.SendMessage("OnTriggerEnter", Player());
         Assert.True(spline.isMoving);
-        remove.SendMessage("OnTriggerExit", Add<Collider>());
+        remove.SendMessage("OnTriggerExit", Player());
         remove.SendMessage("OnTriggerEnter", Player());
         Assert.False(spline.isMoving);
-        remove.SendMessage("OnTriggerExit", Add<Collider>());
+        remove.SendMessage("OnTriggerExit", Player());
         Assert.True(spline.isMoving);
     }
 

@@ -51,6 +51,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+
+        public static int Max(int a, int b) => a > b ? a : b;
     }
 
     public static class Random
@@ -73,14 +75,17 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), pressed = new HashSet<KeyCode>();
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
+
+        /// <summary>True only in the first frame a key is held.</summary>
+        public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
 
         /// <summary>For the host: holds a key down, or lets it go.</summary>
         public static void Hold(KeyCode key, bool down)
         {
-            if (down) held.Add(key);
+            if (down && held.Add(key)) pressed.Add(key);
             else held.Remove(key);
         }
     }
