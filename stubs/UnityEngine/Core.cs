@@ -85,8 +85,8 @@ namespace UnityEngine
         /// <summary>For the host: holds a key down, or lets it go.</summary>
         public static void Hold(KeyCode key, bool down)
         {
-            if (down && held.Add(key)) pressed.Add(key);
-            else held.Remove(key);
+            if (!down) held.Remove(key);
+            else if (held.Add(key)) pressed.Add(key);
         }
     }
 
