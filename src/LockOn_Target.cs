@@ -124,7 +124,7 @@ public class LockOn_Target : MonoBehaviour
         Targets.Sort(delegate (Transform c1, Transform c2)
             {
                 // A null entry is treated as infinitely far away, so it sorts last.
-                return Vector3.Distance(transform.position, c1 != null ? c1.transform.position : Vector3.one * float.PositiveInfinity).CompareTo(Vector3.Distance(transform.position, c2 != null ? c2.transform.position : Vector3.one * float.PositiveInfinity));
+                return Vector3.Distance(transform.position, c1 != null ? c1.position : Vector3.one * float.PositiveInfinity).CompareTo(Vector3.Distance(transform.position, c2 != null ? c2.position : Vector3.one * float.PositiveInfinity));
             });
     }
 }

@@ -12,7 +12,7 @@ public class checkrigidbody : MonoBehaviour
     void Update()
     {
         // Destroys this object once its root has no Rigidbody; this is checked every frame.
-        if(transform.gameObject.transform.root.GetComponent<Rigidbody>()==null)
+        if(transform.root.GetComponent<Rigidbody>()==null)
         {
             Destroy(this.gameObject);
         }
