@@ -10,8 +10,8 @@ public class AudienceAnimChange : MonoBehaviour {
 		animate = gameObject.GetComponent<Animator>();
 		
 		// Integer Random.Range excludes 4, so anim_id is 0 to 3.
-		int AttackID = Random.Range(0, 4);
-		animate.SetInteger("anim_id", AttackID);
+		int AnimID = Random.Range(0, 4);
+		animate.SetInteger("anim_id", AnimID);
 		
 	}
 
@@ -20,9 +20,8 @@ public class AudienceAnimChange : MonoBehaviour {
 		bool state=animate.GetCurrentAnimatorStateInfo(0).IsName("idle");
 		if(!state)
 		{
-		state=true;
-		int AttackID = Random.Range(0, 4);
-		animate.SetInteger("anim_id", AttackID);
+		int AnimID = Random.Range(0, 4);
+		animate.SetInteger("anim_id", AnimID);
 		}
 	}
 
